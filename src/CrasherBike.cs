@@ -35,6 +35,7 @@ public class CrasherBike : MonoBehaviour {
     	   // cleared for each race.
     	   GlobalBike.KillBike = false;
 		GlobalBike.Crash = false;
+		GlobalGui.TimeStarted = Time.time;
 	}
 	
 	void Start () {
@@ -43,7 +44,7 @@ public class CrasherBike : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	
+		GlobalGui.CurrentTime = Time.time - GlobalGui.TimeStarted;
 	}
 	
 	void OnTriggerEnter(Collider other) {
@@ -83,7 +84,8 @@ public class CrasherBike : MonoBehaviour {
         {
             NuevaTrack = "0" + Trac + "-0" + (System.Convert.ToInt32(Stage) + 1);
         }
-		PlayerPrefs.SetString("CurrentLevel",NuevaTrack);		
+		PlayerPrefs.SetString("CurrentLevel",NuevaTrack);
+		SaveLeader();
 	}
 	
 	void ShowLoseDontWait(){
