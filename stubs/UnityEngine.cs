@@ -138,16 +138,8 @@ namespace UnityEngine {
 		public GameObject gameObject;
 		internal bool awake, started;
 
-		public Transform transform {
-			get { return gameObject.transform; }
-		}
-
 		public string tag {
 			get { return gameObject.tag; }
-		}
-
-		public T GetComponent<T> () where T : Component {
-			return gameObject.GetComponent<T>();
 		}
 
 		internal void Call (string method, params object[] args) {
