@@ -17,10 +17,10 @@ public static class GlobalServices
 	public static event ServicesEventHandler OnShowAchievements;
 	public static event ServicesEventHandler OnShowLeaderboards;
 	
-	public delegate void ServicesEventHandlerS(string S);
+	public delegate void ServicesEventHandlerS(string achievementId);
 	public static event ServicesEventHandlerS OnReportAchievement;
 	
-	public delegate void ServicesEventHandlarSI(string S,int I);
+	public delegate void ServicesEventHandlarSI(string leaderboardId,int score);
 	public static event ServicesEventHandlarSI OnSubmitScore;
 	
 	
@@ -36,15 +36,15 @@ public static class GlobalServices
 		}
 	}
 	
-	public static void CastReportAchievement(string S){
+	public static void CastReportAchievement(string achievementId){
 		if(OnReportAchievement != null){
-			OnReportAchievement(S);
+			OnReportAchievement(achievementId);
 		}
 	}
 	
-	public static void CastSubmitScore(string S,int I){
+	public static void CastSubmitScore(string leaderboardId,int score){
 		if(OnSubmitScore != null){
-			OnSubmitScore(S,I);
+			OnSubmitScore(leaderboardId,score);
 		}
 	}
 
